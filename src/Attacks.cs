@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Attacks : ScriptableObject
+{
+    public GameObject Level;
+
+}

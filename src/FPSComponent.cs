@@ -1,0 +1,45 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FPSComponent : MonoBehaviour
+{
+    public int FramesPerSec { get; protected set; }
+
+    public float frequency = 0.5f;
+
+    void Start()
+    {
+        DontDestroyOnLoad(gameObject);
+        StartCoroutine(FPS());
+    }
+
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Measures frames over each sampling window. WaitForSeconds runs on scaled time, so this loop
+    /// stalls while Time.timeScale is 0.
+    /// </summary>
+    IEnumerator FPS()
+    {
+        for (;;)
+        {
+            // Capture frame-per-second
+            int lastFrameCount = Time.frameCount;
+            float lastTime = Time.realtimeSinceStartup;
+            yield return new WaitForSeconds(frequency);
+            float timeSpan = Time.realtimeSinceStartup - lastTime;
+            int frameCount = Time.frameCount - lastFrameCount;
+            // For example, 30 frames in 0.5 s gives 60.
+            int targetFrameRate = Mathf.RoundToInt(frameCount / timeSpan);
+            // A window with no frames would give 0, so the division below is skipped.
+            if (targetFrameRate != 0)
+            {
+                // Integer division, so 70 / 60 gives 1.
+                FramesPerSec = 70 / targetFrameRate;
+            }
+        }
+    }
+}
