@@ -9,7 +9,7 @@ public class sotienvaoshop : MonoBehaviour
     void Start()
     {
         text = GetComponent<Text>();
-        PlayerPrefs.GetInt("tienvang", ball);
+        ball = PlayerPrefs.GetInt("tienvang", ball);
         PlayerPrefs.GetInt("tienvang", ball);
 
     }
