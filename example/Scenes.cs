@@ -308,7 +308,7 @@ public static class Scenes
         ball.tag = "player";
         ball.layer = LayerMask.NameToLayer("Ball");
         ball.transform.localPosition = new Vector3(0, -4, 0);
-        ball.transform.localScale = Vector3.one * 0.4f;
+        ball.transform.localScale = Vector3.one * 0.35f;
         ball.AddComponent<SpriteRenderer>();
         ball.AddComponent<Rigidbody2D>();
         ball.AddComponent<CircleCollider2D>();

@@ -214,7 +214,7 @@ namespace UnityEngine
                 foreach (GameObject g in Tree(child.gameObject)) yield return g;
         }
 
-        internal static IEnumerable<GameObject> Findable() => objects.Where(g => g.activeInHierarchy && !g.hidden && !g.destroyed).ToList();
+        internal static IEnumerable<GameObject> Findable() => objects.Where(g => g.activeInHierarchy && !g.destroyed).ToList();
 
         /// <summary>An object became active: wakes what never woke, enables what did.</summary>
         internal static void Enable(GameObject go)

@@ -61,7 +61,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
-        [NonSerialized] internal bool prefab, hidden, keep;
+        [NonSerialized] internal bool prefab, keep;
         [NonSerialized] bool active = true;
         public string tag = "Untagged";
         public int layer;

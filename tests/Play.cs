@@ -58,7 +58,12 @@ public static class Play
         Host.Frame();
     }
 
-    public static bool Open(string name) => GameObject.Find(name) != null;
+    /// <summary>A part of the loaded level, by name.</summary>
+    public static Transform Part(string name)
+    {
+        Transform map = Loadmap.instance._map.transform;
+        return Enumerable.Range(0, map.childCount).Select(map.GetChild).First(t => t.name == name);
+    }
 
     public static Scene Scene => SceneManager.GetActiveScene();
 }
