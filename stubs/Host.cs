@@ -84,6 +84,11 @@ namespace UnityEngine
         /// <summary>Empties the world: objects, scenes, resources, PlayerPrefs, time, input and the services.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             foreach (var list in new IList[] { objects, woken, pending, toDestroy, routines, invokes, scenes, OpenedUrls }) list.Clear();
             resources.Clear();
             PlayerPrefs.DeleteAll();

@@ -74,8 +74,6 @@ namespace UnityEngine
             foreach (Type t in types) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         internal Component Attach(Component c)
         {
             c.go = this;
@@ -135,7 +133,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] bool _enabled = true;
+        bool _enabled = true;
 
         public bool enabled
         {

@@ -154,7 +154,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void PlayerAndSettingsPanelsOpenCloseAndLink()
+    public void ThePlayerPanelTurnsTheMenuDragOffWhileOpen()
     {
         Play.Start();
         Menu.vaopanelplayer();
@@ -162,7 +162,12 @@ public class MenuTests
         Assert.False(Menu.GetComponent<controllerclick>().enabled);
         Menu.thoatplayer();
         Assert.True(!Menu.panelplayer.activeSelf && Menu.tatsettig.activeSelf && Menu.GetComponent<controllerclick>().enabled);
+    }
 
+    [Fact]
+    public void TheSettingsPanelOpensClosesAndLinks()
+    {
+        Play.Start();
         Menu.vaosetting();
         Assert.True(Menu.panelsetting.activeSelf && Menu.BG_Setting.activeSelf);
         Host.Frame();
