@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public static readonly string[] SoundNames = { "BOX HIT", "Button 1", "Coin", "Open Gift", "OpenGift", "Scene Switch", "UnlockCharacter", "Win" };
+    static readonly string[] SoundNames = { "BOX HIT", "Button 1", "Coin", "Open Gift", "OpenGift", "Scene Switch", "UnlockCharacter", "Win" };
     public const int SkinCount = 17, LevelCount = 41;
 
     /// <summary>Registers "menu" (build index 0), "Hardestgame" (1) and the level prefabs "map1" to "map41".</summary>
@@ -42,12 +42,12 @@ public static class Scenes
     }
 
     /// <summary>Sets a serialized field, public or private, as the scene data would.</summary>
-    public static void Set(object target, string field, object value) =>
+    static void Set(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
     static T[] Many<T>(int count, Func<int, T> make) => Enumerable.Range(0, count).Select(make).ToArray();
 
-    public static Sprite[] Skins() => Many(SkinCount, i => new Sprite("c" + (i + 1)));
+    static Sprite[] Skins() => Many(SkinCount, i => new Sprite("c" + (i + 1)));
 
     static DOTweenAnimation Tween(GameObject go, string id, DOTweenAnimationType type, Vector3 end, float duration = 0.5f)
     {

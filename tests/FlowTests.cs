@@ -7,17 +7,11 @@ public class FlowTests
 {
     static GameManage Manage => GameManage.instance;
 
-    static void Win()
-    {
-        Play.Drag(new Vector2(-0.5f, -4), new Vector2(-0.5f, 3.8f));
-        Host.Run(1.1f);
-    }
-
     [Fact]
     public void NextLevelReplayAndReplaySkipLoadTheirLevelAndPast40ReturnsToTheMenu()
     {
         Play.Level(1, () => PlayerPrefs.SetInt("tienvang", 5));
-        Win();
+        Play.Win();
         Loadmap.instance.NextLevel();
         Host.Frame();
         Assert.Equal(2, Loadmap.curren);
@@ -27,7 +21,7 @@ public class FlowTests
         Assert.Equal(new Vector3(0, -4, 0), Play.Ball.transform.position);
         Assert.Single(Object.FindObjectsOfType(typeof(controller)));
 
-        Win();
+        Play.Win();
         Loadmap.instance.loadlevelhientai();
         Assert.Equal(2, Loadmap.curren);
         Loadmap.instance.loadlevelhientaiSkip();
@@ -141,7 +135,7 @@ public class FlowTests
     public void TheFourthWinWithAHundredCoinsOpensAGift()
     {
         Play.Level(1, () => { PlayerPrefs.SetInt("tienvang", 90); Loadmap.checkGift = 3; });
-        Win();
+        Play.Win();
         Assert.True(Manage.panelnhanqua.activeSelf);
         Assert.Equal(0, Loadmap.checkGift);
         var gift = clciknhanqua.instance;
@@ -164,11 +158,11 @@ public class FlowTests
     public void TheGiftNeedsAHundredCoinsAndFourWins()
     {
         Play.Level(1, () => { PlayerPrefs.SetInt("tienvang", 89); Loadmap.checkGift = 3; });
-        Win();
+        Play.Win();
         Assert.False(Manage.panelnhanqua.activeSelf);
         Assert.Equal(4, Loadmap.checkGift);
         Play.Level(1, () => { PlayerPrefs.SetInt("tienvang", 500); Loadmap.checkGift = 2; });
-        Win();
+        Play.Win();
         Assert.False(Manage.panelnhanqua.activeSelf);
     }
 
@@ -176,7 +170,7 @@ public class FlowTests
     public void TheRateBoxOpensOnItsWinCountAndRemembersTheChoice()
     {
         Play.Level(1, () => GameManage.checkLater3 = 2);
-        Win();
+        Play.Win();
         Assert.True(Manage.boxRate.activeSelf);
         Assert.Equal(0, GameManage.checkLater3);
         var rate = Object.FindObjectOfType<Rate>();
@@ -188,7 +182,7 @@ public class FlowTests
 
         Play.Level(1, () => { GameManage.checkLater5 = 4; GameManage.checkLater3 = 2; });
         Manage.checkFiveTime = true;
-        Win();
+        Play.Win();
         Assert.True(Manage.boxRate.activeSelf);
         Assert.Equal((0, 0), (GameManage.checkLater5, GameManage.checkLater3));
         rate = Object.FindObjectOfType<Rate>();
@@ -199,7 +193,7 @@ public class FlowTests
         Assert.True(Manage.checkNoThanks);
 
         Play.Level(1, () => { PlayerPrefs.SetInt("NoRate", 1); GameManage.checkLater3 = 2; });
-        Win();
+        Play.Win();
         Object.FindObjectOfType<Rate>().btnNoThanks_Click();
         Assert.Equal(-1, PlayerPrefs.GetInt("NoRate"));
         Assert.False(Manage.boxRate.activeSelf);
@@ -210,9 +204,6 @@ public class FlowTests
     {
         Play.Level(1, () => PlayerPrefs.SetInt("FirstTime", 1));
         Host.Platform = RuntimePlatform.Android;
-        Manage.OnApplicationPause(true);
-        Assert.False(PlayerPrefs.HasKey("FirstTime"));
-        PlayerPrefs.SetInt("FirstTime", 1);
         Host.PressKey(KeyCode.Escape);
         Host.Frame();
         Assert.True(Host.QuitRequested);

@@ -58,6 +58,13 @@ public static class Play
         Host.Frame();
     }
 
+    /// <summary>Drags the ball up the free lane into the goal and waits for the win panel.</summary>
+    public static void Win()
+    {
+        Drag(new Vector2(-0.5f, -4), new Vector2(-0.5f, 3.8f));
+        Host.Run(1.1f);
+    }
+
     /// <summary>A part of the loaded level, by name.</summary>
     public static Transform Part(string name)
     {

@@ -6,14 +6,6 @@ using Xunit;
 public class PlayTests
 {
     static GameManage Manage => GameManage.instance;
-    static readonly Vector2 Start = new Vector2(0, -4);
-
-    /// <summary>Drags the ball up the free lane into the goal and waits for the win panel.</summary>
-    static void Win()
-    {
-        Play.Drag(new Vector2(-0.5f, -4), new Vector2(-0.5f, 3.8f));
-        Host.Run(1.1f);
-    }
 
     [Fact]
     public void TheLevelLoadsFromResourcesWithTheChosenSkinAndTrail()
@@ -83,7 +75,7 @@ public class PlayTests
     public void ReachingTheGoalWinsTheLevel()
     {
         Play.Level();
-        Win();
+        Play.Win();
         Assert.True(Loadmap.instance.checkwin && Manage.panelwin.activeSelf && !Manage.tatgameplay.activeSelf);
         Assert.Equal(2, Loadmap.curren);
         Assert.Equal((2, 2, 1), (PlayerPrefs.GetInt("map"), PlayerPrefs.GetInt("LevelUnlock2"), PlayerPrefs.GetInt("ticklock2")));
@@ -98,7 +90,7 @@ public class PlayTests
     {
         Play.Level(3, () => PlayerPrefs.SetInt("map", 7));
         dieukienwin.instance.sovatcan = 1;
-        Win();
+        Play.Win();
         Assert.False(Loadmap.instance.checkwin);
         Assert.Equal(3, Loadmap.curren);
 
