@@ -58,8 +58,12 @@ namespace DG.Tweening
             foreach (Tween t in tweens.ToList())
             {
                 if (!tweens.Contains(t)) continue;
-                if (!t.target || t.Apply(dt)) tweens.Remove(t);
-                if (t.target && t.elapsed >= t.duration) t.onComplete?.Invoke();
+                if (!t.target) tweens.Remove(t);
+                else if (t.Apply(dt))
+                {
+                    tweens.Remove(t);
+                    t.onComplete?.Invoke();
+                }
             }
         }
 
