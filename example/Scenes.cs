@@ -162,7 +162,6 @@ public static class Scenes
         menu.NoTouchFirstTime = Obj("NoTouchFirstTime", canvas, false);
         menu.GiftFirstTime = Obj("GiftFirstTime", menu.NoTouchFirstTime.transform);
         Tween(menu.GiftFirstTime, "giftScale", DOTweenAnimationType.Scale, Vector3.one * 1.2f);
-        RateBox(canvas);
         menu.ballmenu = Obj("ballmenu", canvas);
 
         var spawner = Add<sinhballmenu>("sinhballmenu");
@@ -302,6 +301,7 @@ public static class Scenes
         laser.transform.localEulerAngles = new Vector3(0, 0, 180);
         laser.laserBase = laser.transform;
         laser.laserTrail = Add<SpriteRenderer>("laserTrail", laser.transform, false);
+        laser.laserTrail.transform.localScale = new Vector3(0.5f, 1, 1);
         foreach (string part in new[] { "laserEnergy", "laserStart", "laserHit" }) Set(laser, part, Obj(part, laser.transform, false));
 
         var ball = Obj("Ball", level.transform);

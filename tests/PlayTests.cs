@@ -129,7 +129,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void HazardsMoveUntilTheGamePausesAndTheLaserKills()
+    public void HazardsMoveUntilTheGamePauses()
     {
         Play.Level();
         Host.Run(0.5f);
@@ -145,29 +145,36 @@ public class PlayTests
         Host.Run(0.5f);
         Assert.Equal(2.2f, Play.Part("Mover").position.x, 1);
         Assert.NotEqual(spin, Play.Part("Circle").localEulerAngles.z);
-
-        Play.Drag(new Vector2(1.2f, -4), new Vector2(1.2f, -2.5f));
-        Host.Run(1.2f);
-        Assert.True(Play.Part("Laser").GetChild(3).gameObject.activeSelf);
-        Assert.Null(Play.Ball);
-        Assert.True(GameManage.reborn);
     }
 
     [Fact]
-    public void TheLaserFiresAfterItsWarningAndStopsAtTheFirstCollider()
+    public void TheLaserFiresAfterItsWarningHoldsTheFirstColliderAndKillsInItsPath()
     {
         Play.Level();
         Transform laser = Play.Part("Laser");
         var trail = laser.GetChild(0).GetComponent<SpriteRenderer>();
+        float beam() => trail.size.x * trail.transform.localScale.x;
         Host.Run(1.5f);
         Assert.True(trail.gameObject.activeSelf && laser.GetChild(1).gameObject.activeSelf);
         Assert.False(laser.GetChild(2).gameObject.activeSelf);
         Host.Run(1.2f);
         Assert.True(laser.GetChild(2).gameObject.activeSelf && laser.GetChild(3).gameObject.activeSelf);
-        Assert.InRange(trail.size.x, 2.1f, 2.2f);
+        Assert.InRange(beam(), 2.15f, 2.2f);
         Host.Run(1);
         Assert.False(trail.gameObject.activeSelf || laser.GetChild(2).gameObject.activeSelf);
         Assert.NotNull(Play.Ball);
+
+        Host.Run(4.4f);
+        var box = new GameObject("box").AddComponent<BoxCollider2D>();
+        (box.size, box.transform.position) = (new Vector2(0.4f, 0.4f), new Vector3(1.5f, -2.5f, 0));
+        Host.Run(0.1f);
+        Assert.InRange(beam(), 0.75f, 0.8f);
+        box.transform.position = new Vector3(1.5f, 0, 0);
+        Host.Run(0.1f);
+        Assert.InRange(beam(), 2.15f, 2.2f);
+        Play.Drag(new Vector2(0.8f, -4), new Vector2(0.8f, -2.5f));
+        Assert.Null(Play.Ball);
+        Assert.True(GameManage.reborn);
     }
 
     [Fact]
