@@ -16,12 +16,13 @@ public static class Scenes
     static readonly string[] SoundNames = { "BOX HIT", "Button 1", "Coin", "Open Gift", "OpenGift", "Scene Switch", "UnlockCharacter", "Win" };
     public const int SkinCount = 17, LevelCount = 41;
 
-    /// <summary>Registers "menu" (build index 0), "Hardestgame" (1) and the level prefabs "map1" to "map41".</summary>
+    /// <summary>Registers "menu" (build index 0), "Hardestgame" (1) and one level prefab as "map1" to "map41".</summary>
     public static void Register()
     {
         Host.AddScene("menu", BuildMenu);
         Host.AddScene("Hardestgame", BuildGame);
-        for (int n = 1; n <= LevelCount; n++) Host.AddResource("map" + n, BuildLevel());
+        Attacks level = BuildLevel();
+        for (int n = 1; n <= LevelCount; n++) Host.AddResource("map" + n, level);
     }
 
     static GameObject Obj(string name, Transform parent = null, bool active = true, params Type[] types)
