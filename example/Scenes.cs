@@ -14,9 +14,9 @@ using UnityEngine.UI;
 public static class Scenes
 {
     static readonly string[] SoundNames = { "BOX HIT", "Button 1", "Coin", "Open Gift", "OpenGift", "Scene Switch", "UnlockCharacter", "Win" };
-    public const int SkinCount = 17, LevelCount = 41;
+    public const int SkinCount = 17, LevelCount = 40;
 
-    /// <summary>Registers "menu" (build index 0), "Hardestgame" (1) and one level prefab as "map1" to "map41".</summary>
+    /// <summary>Registers "menu" (build index 0), "Hardestgame" (1) and one level prefab as "map1" to "map40".</summary>
     public static void Register()
     {
         Host.AddScene("menu", BuildMenu);

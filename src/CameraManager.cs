@@ -20,9 +20,9 @@ public class CameraManager : MonoBehaviour
     {
         if (shakeTime > 0)
         {
-            // Each shake frame places the camera at a random point within shakeAmount of the start
-            // position, then divides the whole position by 5.
-            transform.position = (Random.insideUnitSphere * shakeAmount + initialPosition) / 5;
+            // Each shake frame places the camera at a random point within a fifth of shakeAmount of
+            // the start position.
+            transform.position = Random.insideUnitSphere * shakeAmount / 5 + initialPosition;
 
             shakeTime -= Time.deltaTime;
         }

@@ -34,11 +34,10 @@ public class FPSComponent : MonoBehaviour
             int frameCount = Time.frameCount - lastFrameCount;
             // For example, 30 frames in 0.5 s gives 60.
             int targetFrameRate = Mathf.RoundToInt(frameCount / timeSpan);
-            // A window with no frames would give 0, so the division below is skipped.
+            // A window with no frames gives 0, and the last measured rate is kept.
             if (targetFrameRate != 0)
             {
-                // Integer division, so 70 / 60 gives 1.
-                FramesPerSec = 70 / targetFrameRate;
+                FramesPerSec = targetFrameRate;
             }
         }
     }

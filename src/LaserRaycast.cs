@@ -133,7 +133,7 @@ public class LaserRaycast : MonoBehaviour
                 {
                     SoundsManager.instance.Sounds("BOX HIT");
                     Destroy(hit.collider.gameObject);
-                    GameManage.instance.eff_dead.transform.position = hit.transform.localPosition;
+                    GameManage.instance.eff_dead.transform.position = hit.transform.position;
                     GameManage.instance.eff_dead.GetComponent<ParticleSystem>().Play();
                     GameManage.instance.Reload();
                     SoundsManager.instance.PlayMusic();
@@ -160,10 +160,9 @@ public class LaserRaycast : MonoBehaviour
             }
             else if (hitTarget != null)
             {
-                // When the beam stops hitting anything, the same scale and offset step is applied
-                // once and the target is cleared.
-                laserLength = laserLength * (1 / laserTrail.transform.localScale.x);
-                laserLength = laserLength + (-0.04f);
+                // When the beam stops hitting anything, it goes back to full range, as when it fires,
+                // and the target is cleared.
+                laserLength = 10;
                 hitTarget = null;
             }
             if (laserHit.activeSelf)

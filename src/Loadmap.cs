@@ -41,6 +41,9 @@ public class Loadmap : MonoBehaviour
     {
         if (_map != null)
         {
+            // Deactivated at once, so that a lookup by tag before the end of the frame finds only
+            // the new map's player.
+            _map.SetActive(false);
             Destroy(_map);
         }
         // Level 7 loads "map7". A missing asset returns null, and the next line then throws.
@@ -67,7 +70,11 @@ public class Loadmap : MonoBehaviour
         Time.timeScale = 1;
         checkwin = false;
         GameManage.instance.checknhanqua = false;
-        loadlailevel();
+        // Past the last level there is no map to load; the menu is loaded below instead.
+        if (curren <= 40)
+        {
+            loadlailevel();
+        }
         // Each call adds the 10 coins in tienvang plus diem to the score.
         sotienvaoshop.Addpoint(tienvang);
         textScore.Addpoint(diem);
@@ -93,7 +100,10 @@ public class Loadmap : MonoBehaviour
         isSkip = false;
         checkwin = false;
         GameManage.instance.checknhanqua = false;
-        loadlailevel();
+        if (curren <= 40)
+        {
+            loadlailevel();
+        }
         sotienvaoshop.Addpoint(tienvang);
         textScore.Addpoint(diem);
         int a = curren;

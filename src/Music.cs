@@ -18,14 +18,15 @@ public class Music : MonoBehaviour
             // a second.
             GetComponent<AudioSource>().volume -= .1f * Time.deltaTime * 15;
 
+            // A faded-out track is removed; PlayMusic makes a new one when it is next called.
             if (GetComponent<AudioSource>().volume <= 0)
             {
                 destroy = false;
+                Destroy(gameObject);
             }
         }
-
-        // Volume follows the saved music mute flag every frame.
-        if (SoundsManager.b_musicMute)
+        // Volume follows the saved music mute flag every frame, except while fading out.
+        else if (SoundsManager.b_musicMute)
         {
             GetComponent<AudioSource>().volume = 0;
         }

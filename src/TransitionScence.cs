@@ -4,7 +4,7 @@ public class TransitionScence : MonoBehaviour
 {
     void Awake()
     {
-        if (!gameObject.activeSelf)
+        if (gameObject.activeSelf)
         {
             // DontDestroyOnLoad keeps this object when a new scene loads.
             DontDestroyOnLoad(gameObject);

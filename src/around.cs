@@ -16,13 +16,12 @@ public class around : MonoBehaviour
         // opposite way.
         if (this.name == "Circle2")
         {
-            // Scaled by the fixed step rather than the frame time, so the turn per frame is
-            // constant regardless of frame rate.
-            this.transform.localEulerAngles += new Vector3(0, 0, _speedRotate * Time.fixedDeltaTime);
+            // Scaled by the frame time, so the turn per second is the same at any frame rate.
+            this.transform.localEulerAngles += new Vector3(0, 0, _speedRotate * Time.deltaTime);
         }
         else
         {
-            this.transform.localEulerAngles += new Vector3(0, 0, -_speedRotate * Time.fixedDeltaTime);
+            this.transform.localEulerAngles += new Vector3(0, 0, -_speedRotate * Time.deltaTime);
         }
 		
 	}

@@ -115,7 +115,7 @@ public class controller : MonoBehaviour
         {
             SoundsManager.instance.Sounds("BOX HIT");
             Camera.main.GetComponent<CameraManager>().VibrateForTime(0.2f);
-            GameManage.instance.eff_dead.transform.position = transform.localPosition;
+            GameManage.instance.eff_dead.transform.position = transform.position;
             GameManage.instance.eff_dead.GetComponent<ParticleSystem>().Play();
             textdeat.Addpoint(deat);
             click = true;
@@ -246,7 +246,7 @@ public class controller : MonoBehaviour
             Vibration.Vibrate(100);
             GameManage.reborn = true;
             GameManage.instance.SetButtonsWhenDead();
-            GameManage.instance.eff_dead.transform.position = transform.localPosition;
+            GameManage.instance.eff_dead.transform.position = transform.position;
             GameManage.instance.eff_dead.GetComponent<ParticleSystem>().Play();
             GameManage.instance.Reload();
             Destroy(gameObject);

@@ -18,7 +18,7 @@ public class followclassic : MonoBehaviour {
     }
 
 	void Update () {
-        ball = GameObject.Find("BGao").transform;
+        ball = GameObject.Find("BGao")?.transform;
         cameratrucy();
     }
 

@@ -352,8 +352,8 @@ public class gamemenu : MonoBehaviour
 	public void vaoleve()
 	{
 		Time.timeScale = 1f;
-		// The first entry uses the saved "map" and later entries use Loadmap.curren. Map 9 opens
-		// page 1; map 3 or map 20 opens page 0.
+		// The first entry uses the saved "map" and later entries use Loadmap.curren, with the same
+		// pages. Map 9 opens page 1; map 3 or map 20 opens page 0.
 		if (!first1)
 		{
 			first1 = true;
@@ -366,7 +366,7 @@ public class gamemenu : MonoBehaviour
 				ScrollSnap.startingIndex = 1;
 			}
 		}
-		else if (Loadmap.curren <= 6)
+		else if (Loadmap.curren <= 6 || Loadmap.curren > 12)
 		{
 			ScrollSnap.startingIndex = 0;
 		}
@@ -413,8 +413,7 @@ public class gamemenu : MonoBehaviour
 		{
 			first2 = true;
 			// Map up to 18 or above 26 gives page 0, 19–24 gives page 1, and 25–26 gives page 2.
-			// The later branches use strict "<", so curren 18 gives page 1 and curren 26 or more
-			// keeps the previous page.
+			// Later entries give the same pages for curren.
 			if (PlayerPrefs.GetInt("map") <= 18 || PlayerPrefs.GetInt("map") > 26)
 			{
 				ScrollSnap.startingIndex = 0;
@@ -428,15 +427,15 @@ public class gamemenu : MonoBehaviour
 				ScrollSnap.startingIndex = 2;
 			}
 		}
-		else if (Loadmap.curren < 18)
+		else if (Loadmap.curren <= 18 || Loadmap.curren > 26)
 		{
 			ScrollSnap.startingIndex = 0;
 		}
-		else if (Loadmap.curren < 24)
+		else if (Loadmap.curren <= 24)
 		{
 			ScrollSnap.startingIndex = 1;
 		}
-		else if (Loadmap.curren < 26)
+		else if (Loadmap.curren <= 26)
 		{
 			ScrollSnap.startingIndex = 2;
 		}
@@ -466,7 +465,7 @@ public class gamemenu : MonoBehaviour
 		if (!first3)
 		{
 			first3 = true;
-			// Map 33–35 gives page 1, otherwise page 0. Curren 35 or more keeps the previous page.
+			// Map 33–35 gives page 1, otherwise page 0; later entries give the same pages for curren.
 			if (PlayerPrefs.GetInt("map") <= 32 || PlayerPrefs.GetInt("map") > 35)
 			{
 				ScrollSnap.startingIndex = 0;
@@ -476,11 +475,11 @@ public class gamemenu : MonoBehaviour
 				ScrollSnap.startingIndex = 1;
 			}
 		}
-		else if (Loadmap.curren < 32)
+		else if (Loadmap.curren <= 32 || Loadmap.curren > 35)
 		{
 			ScrollSnap.startingIndex = 0;
 		}
-		else if (Loadmap.curren < 35)
+		else if (Loadmap.curren <= 35)
 		{
 			ScrollSnap.startingIndex = 1;
 		}
@@ -613,6 +612,8 @@ public class gamemenu : MonoBehaviour
 	{
 		if (sotienvaoshop.ball >= 0)
 		{
+			tien = 0;
+			t = 0f;
 			Time.timeScale = 1f;
 			StartCoroutine(thoigianchaytien(100));
 		}

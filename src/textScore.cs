@@ -12,7 +12,7 @@ public class textScore  : MonoBehaviour
     }
     void Start()
     {
-        PlayerPrefs.GetInt("tienvang", score);
+        score = PlayerPrefs.GetInt("tienvang", score);
         PlayerPrefs.GetInt("tienvang", score);
         
         text = GetComponent<Text>();

@@ -20,8 +20,8 @@ public class time : MonoBehaviour
         float t = Time.time - startTime;
        
         string phut = ((int)t / 60).ToString();
-        // With t = 125.4 this shows "2:5": seconds are rounded, not padded.
-        string giay = (t % 60).ToString("f0");
+        // With t = 125.9 this shows "2:5": seconds are truncated, not padded.
+        string giay = ((int)t % 60).ToString();
         texttime.text = phut + ":" + giay;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): sprites, sprite renderers, audio sources, particle systems and GUI
-// styles, as state only: nothing is drawn and no sound is played.
+// Stand-in for the Unity engine (UnityEngine): sprites, sprite renderers, audio sources, particle systems, GUI
+// labels and styles, as state only: nothing is drawn and no sound is played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -58,6 +58,12 @@ namespace UnityEngine
         public TextAnchor alignment;
         public int fontSize;
         public GUIStyleState normal = new GUIStyleState();
+    }
+
+    /// <summary>Immediate-mode GUI: nothing is drawn.</summary>
+    public static class GUI
+    {
+        public static void Label(Rect position, string text, GUIStyle style) { }
     }
 
     public class RectOffset

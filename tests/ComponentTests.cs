@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,7 +15,7 @@ public class ComponentTests
     [Fact]
     public void ScoreRecordDeathsClockAndFpsTextsShowTheirCounts()
     {
-        Play.Level(1, () => PlayerPrefs.SetInt("ball", 7));
+        Play.Level(1, () => { PlayerPrefs.SetInt("ball", 7); PlayerPrefs.SetInt("tienvang", 3); });
         var record = On<textRecord>("record");
         var clock = On<time>("clock");
         clock.texttime = clock.GetComponent<Text>();
@@ -22,9 +23,10 @@ public class ComponentTests
         On<FPSDisplay>("fpsDisplay");
         Host.Run(3.9f);
         Assert.Equal("7", record.GetComponent<Text>().text);
-        Assert.Equal("0:4", clock.texttime.text);
+        Assert.Equal("0:3", clock.texttime.text);
         Assert.Equal("3 s", CountUpTime.instance.timeShow.text);
-        Assert.Equal(1, fps.FramesPerSec);
+        Assert.Equal(" 3", GameObject.Find("textScore").GetComponent<Text>().text);
+        Assert.Equal(60, fps.FramesPerSec);
         Assert.Equal(60, Application.targetFrameRate);
         textRecord.Addpoint(-10);
         textScore.Addpoint(-5);
@@ -49,10 +51,11 @@ public class ComponentTests
         Assert.Equal(-4, Camera.main.transform.position.x, 3);
         Assert.Equal(3, classic.transform.position.y, 3);
         Object.Destroy(follow);
+        Host.Frame();
         Camera.main.GetComponent<CameraManager>().VibrateForTime(0.2f);
         Host.Frame();
         Vector3 shaken = Camera.main.transform.position;
-        Assert.Equal(-2, shaken.z, 1);
+        Assert.InRange((shaken - new Vector3(0, 0, -10)).magnitude, 1e-4f, 0.1f);
         Host.Run(0.3f);
         Assert.Equal(new Vector3(0, 0, -10), Camera.main.transform.position);
     }
@@ -61,6 +64,7 @@ public class ComponentTests
     public void SmallComponentsDoTheirPart()
     {
         Play.Start();
+        var transition = On<TransitionScence>("transition");
         Host.Run(1.5f);
         Assert.Equal(0, sinhballmenu.instance.transform.GetChild(1).localScale.x, 3);
         Assert.Equal(1.5f, BlackBoxScript.instance.transform.localScale.x, 3);
@@ -104,6 +108,9 @@ public class ComponentTests
         Host.Frame();
         Assert.False(lockIcon.activeSelf);
         Assert.Equal(new Vector3(1.5f, 1, 1), tap.transform.localScale);
+        SceneManager.LoadScene("menu");
+        Host.Frame();
+        Assert.True(transition);
     }
 
     [Fact]

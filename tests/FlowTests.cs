@@ -13,6 +13,7 @@ public class FlowTests
         Play.Level(1, () => PlayerPrefs.SetInt("tienvang", 5));
         Play.Win();
         Loadmap.instance.NextLevel();
+        Assert.Same(Loadmap.instance._map.transform, Manage.player.transform.parent);
         Host.Frame();
         Assert.Equal(2, Loadmap.curren);
         Assert.False(Loadmap.instance.checkwin || Manage.panelwin.activeSelf);

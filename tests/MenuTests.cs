@@ -114,10 +114,10 @@ public class MenuTests
         Assert.Equal(1, ScrollSnap.startingIndex);
         Loadmap.curren = 18;
         Menu.vaoleve48();
-        Assert.Equal(1, ScrollSnap.startingIndex);
+        Assert.Equal(0, ScrollSnap.startingIndex);
         Loadmap.curren = 26;
         Menu.vaoleve48();
-        Assert.Equal(1, ScrollSnap.startingIndex);
+        Assert.Equal(2, ScrollSnap.startingIndex);
         PlayerPrefs.SetInt("map", 33);
         Menu.vaochap3();
         Assert.Equal(1, ScrollSnap.startingIndex);
@@ -204,6 +204,11 @@ public class MenuTests
         Host.Frame();
         Assert.Equal(1, GameObject.FindWithTag("Music").GetComponent<AudioSource>().volume);
         Assert.Equal(1, PlayerPrefs.GetInt("b_soundsMute"));
+        sounds.TurnOffMusic();
+        Host.Run(0.3f);
+        Assert.InRange(GameObject.FindWithTag("Music").GetComponent<AudioSource>().volume, 0.1f, 0.9f);
+        Host.Run(0.5f);
+        Assert.Null(GameObject.FindWithTag("Music"));
 
         Menu.vaomap();
         Host.Run(0.1f);

@@ -166,9 +166,9 @@ public class PlayTests
 
         Host.Run(4.4f);
         var box = new GameObject("box").AddComponent<BoxCollider2D>();
-        (box.size, box.transform.position) = (new Vector2(0.4f, 0.4f), new Vector3(1.5f, -2.5f, 0));
+        (box.size, box.transform.position) = (new Vector2(0.4f, 0.4f), new Vector3(2, -2.5f, 0));
         Host.Run(0.1f);
-        Assert.InRange(beam(), 0.75f, 0.8f);
+        Assert.InRange(beam(), 0.25f, 0.3f);
         box.transform.position = new Vector3(1.5f, 0, 0);
         Host.Run(0.1f);
         Assert.InRange(beam(), 2.15f, 2.2f);
