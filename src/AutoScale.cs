@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class AutoScale : MonoBehaviour {
 	public static AutoScale instance;
 	public List<GameObject> lstContentScale= new List<GameObject>(); 
-	float a ;
+	float aspectRatio;
 	void Awake ()
 	{
 		instance = this;
@@ -14,17 +14,17 @@ public class AutoScale : MonoBehaviour {
 	{
 		// Both operands are ints, so this is integer division: 1080/2340 gives 0, and 2340/1080
 		// gives 2.
-		a = Screen.width/Screen.height;
+		aspectRatio = Screen.width/Screen.height;
 		if(GlobalAds.instance.isShowAds == true)
 		{
 			foreach(GameObject obj in lstContentScale)
 			{
 				if(obj.name == "Content")
 				{
-					Debug.Log(a + "--" + Screen.width);
+					Debug.Log(aspectRatio + "--" + Screen.width);
 					// Only reached when the width is at least twice the height after integer
 					// division.
-					if(a >= 2)
+					if(aspectRatio >= 2)
 					{
 						obj.GetComponent<GridLayoutGroup>().padding.top = 240;
 						// The grid is disabled and re-enabled after a short delay so the new
@@ -35,7 +35,7 @@ public class AutoScale : MonoBehaviour {
 					
 				}else
 				{
-					if(a >= 2)
+					if(aspectRatio >= 2)
 					{
 						obj.GetComponent<GridLayoutGroup>().padding.top = 210;
 						obj.GetComponent<GridLayoutGroup>().spacing = new Vector2(80,10);

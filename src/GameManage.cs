@@ -89,10 +89,10 @@ public class GameManage : MonoBehaviour {
         player.transform.localScale = plScale;
         player.GetComponent<controllerclick>().enabled = true;
         nhanclcik = false;
-        StartCoroutine(OP());
+        StartCoroutine(DelayClick());
     }
 
-    IEnumerator OP()
+    IEnumerator DelayClick()
     {
         yield return new WaitForSeconds(0.5f);
         nhanclcik = true;

@@ -219,10 +219,10 @@ public class Shop : MonoBehaviour
 
     public void btnWatchVideo()
     {
-        UnityEngine.Events.UnityEvent a = new UnityEngine.Events.UnityEvent();
+        UnityEngine.Events.UnityEvent unityEvent = new UnityEngine.Events.UnityEvent();
         // ShowAd invokes this listener. The state change is queued for Update instead of running
         // inside the callback.
-        a.AddListener(delegate
+        unityEvent.AddListener(delegate
         {
             ExecuteOnMainThread.Enqueue(() =>
             {
@@ -253,7 +253,7 @@ public class Shop : MonoBehaviour
                 }
             });
         });
-        ShowAds.Instance.ShowAd(a);
+        ShowAds.Instance.ShowAd(unityEvent);
     }
 
 

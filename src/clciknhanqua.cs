@@ -109,12 +109,12 @@ public class clciknhanqua : MonoBehaviour
         GameManage.instance.panelnhanqua.SetActive(false);
     }
 
-    IEnumerator thoigianchaytien(int abc)
+    IEnumerator thoigianchaytien(int amount)
     {
-        // t grows by twice the frame time, so the count reaches abc in about half a second.
-        while (tien < abc)
+        // t grows by twice the frame time, so the count reaches amount in about half a second.
+        while (tien < amount)
         {
-            tien =(int) Mathf.Lerp(0, abc, t);
+            tien =(int) Mathf.Lerp(0, amount, t);
             sotienvaoshop.ball = PlayerPrefs.GetInt("tienvang") - tien;
             t += 2 * Time.deltaTime;
             yield return new WaitForEndOfFrame();

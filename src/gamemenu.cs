@@ -621,14 +621,14 @@ public class gamemenu : MonoBehaviour
 
 	/// <summary>
 	/// t grows by 2 per second and Lerp clamps it at 1, so the count takes about 0.5 s. The display
-	/// shows the stored balance minus tien, and only the final value is saved. Stored 350 with abc
+	/// shows the stored balance minus tien, and only the final value is saved. Stored 350 with amount
 	/// 100 animates down to 250 and then saves 250.
 	/// </summary>
-	private IEnumerator thoigianchaytien(int abc)
+	private IEnumerator thoigianchaytien(int amount)
 	{
-		while (tien < abc)
+		while (tien < amount)
 		{
-			tien = (int)Mathf.Lerp(0f, abc, t);
+			tien = (int)Mathf.Lerp(0f, amount, t);
 			sotienvaoshop.ball = PlayerPrefs.GetInt("tienvang") - tien;
 			t += 2f * Time.deltaTime;
 			yield return new WaitForEndOfFrame();
@@ -678,14 +678,14 @@ public class gamemenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This mirrors thoigianchaytien but adds. Stored 80 with abc 20 animates to 100, then saves
+	/// This mirrors thoigianchaytien but adds. Stored 80 with amount 20 animates to 100, then saves
 	/// 100.
 	/// </summary>
-	private IEnumerator thoigiancongtien(int abc)
+	private IEnumerator thoigiancongtien(int amount)
 	{
-		while (tien < abc)
+		while (tien < amount)
 		{
-			tien = (int)Mathf.Lerp(0f, abc, t);
+			tien = (int)Mathf.Lerp(0f, amount, t);
 			sotienvaoshop.ball = PlayerPrefs.GetInt("tienvang") + tien;
 			t += 2f * Time.deltaTime;
 			yield return new WaitForEndOfFrame();
@@ -742,18 +742,18 @@ public class gamemenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Converts num from screen pixels to canvas units, then pulls each content's top edge down by
-	/// that amount. A canvas height of 1920, screen height 960 and num 50 give an offsetMax y of
-	/// -100.
+	/// Converts bannerHeight from screen pixels to canvas units, then pulls each content's top edge
+	/// down by that amount. A canvas height of 1920, screen height 960 and bannerHeight 50 give an
+	/// offsetMax y of -100.
 	/// </summary>
-	public void SetContent(float num)
+	public void SetContent(float bannerHeight)
 	{
 		canvas = GetComponent<RectTransform>();
-		float num2 = canvas.rect.height * (num / (float)Screen.height);
+		float canvasBannerHeight = canvas.rect.height * (bannerHeight / Screen.height);
 		foreach (GameObject item in lstContent)
 		{
 			item.GetComponent<RectTransform>().offsetMin = new Vector2(0f, 0f);
-			item.GetComponent<RectTransform>().offsetMax = new Vector2(0f, 0f - num2);
+			item.GetComponent<RectTransform>().offsetMax = new Vector2(0f, -canvasBannerHeight);
 		}
 	}
 }

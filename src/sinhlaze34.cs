@@ -32,13 +32,13 @@ public class sinhlaze34 : MonoBehaviour
    
     public void sinhball()
     {
-            int status = UnityEngine.Random.Range(0, vitrisinh.Length);
+            int vitri = UnityEngine.Random.Range(0, vitrisinh.Length);
             // Integer Random.Range excludes the upper bound, so any prefab index can be picked.
             // ball must hold at least one prefab.
-            int rd2 = UnityEngine.Random.Range(0, ball.Length);
-            GameObject an = Instantiate(ball[rd2], new Vector3(-1.97f, -3.61f), Quaternion.identity);
+            int Qball = UnityEngine.Random.Range(0, ball.Length);
+            GameObject g = Instantiate(ball[Qball], new Vector3(-1.97f, -3.61f), Quaternion.identity);
             // With worldPositionStays false, the spawn coordinates become local to this object.
-            an.transform.SetParent(this.transform, false);
+            g.transform.SetParent(this.transform, false);
        
     }
    

@@ -46,21 +46,21 @@ public class vatram : MonoBehaviour
     /// <summary>
     /// Each wall tag sets its own flag, so touching two walls keeps both true.
     /// </summary>
-    private void OnCollisionEnter2D(Collision2D abc)
+    private void OnCollisionEnter2D(Collision2D collision)
     {
-        if( abc.gameObject.tag == "phai")
+        if( collision.gameObject.tag == "phai")
         {
             dichuyenphai = true;
         }
-        if (abc.gameObject.tag == "trai")
+        if (collision.gameObject.tag == "trai")
         {
             dichuyentrai = true;
         }
-        if (abc.gameObject.tag == "tren")
+        if (collision.gameObject.tag == "tren")
         {
             dichuyentren = true;
         }
-        if (abc.gameObject.tag == "duoi")
+        if (collision.gameObject.tag == "duoi")
         {
             dichuyenduoi = true;
         }
@@ -69,21 +69,21 @@ public class vatram : MonoBehaviour
     /// <summary>
     /// A flag clears only on leaving its own wall. Untagged contacts change nothing.
     /// </summary>
-    void OnCollisionExit2D(Collision2D abc)
+    void OnCollisionExit2D(Collision2D collision)
     {
-        if (abc.gameObject.tag == "phai")
+        if (collision.gameObject.tag == "phai")
         {
             dichuyenphai = false;
         }
-        if (abc.gameObject.tag == "trai")
+        if (collision.gameObject.tag == "trai")
         {
             dichuyentrai = false;
         }
-        if (abc.gameObject.tag == "tren")
+        if (collision.gameObject.tag == "tren")
         {
             dichuyentren = false;
         }
-        if (abc.gameObject.tag == "duoi")
+        if (collision.gameObject.tag == "duoi")
         {
             dichuyenduoi = false;
         }
