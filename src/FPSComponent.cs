@@ -33,11 +33,11 @@ public class FPSComponent : MonoBehaviour
             float timeSpan = Time.realtimeSinceStartup - lastTime;
             int frameCount = Time.frameCount - lastFrameCount;
             // For example, 30 frames in 0.5 s gives 60.
-            int targetFrameRate = Mathf.RoundToInt(frameCount / timeSpan);
+            int frameRate = Mathf.RoundToInt(frameCount / timeSpan);
             // A window with no frames gives 0, and the last measured rate is kept.
-            if (targetFrameRate != 0)
+            if (frameRate != 0)
             {
-                FramesPerSec = targetFrameRate;
+                FramesPerSec = frameRate;
             }
         }
     }

@@ -61,13 +61,13 @@ public class GlobalAds : MonoBehaviour
     /// </summary>
     public static float GetBannerAdsPixelHeight()
     {
-        float dpi = Screen.height / Screen.dpi * 160f;
+        float heightInDp = Screen.height / Screen.dpi * 160f;
         float adsHeight = 0;
-        if (dpi <= 400)
+        if (heightInDp <= 400)
         {
             adsHeight = 32;
         }
-        else if (400 < dpi && dpi <= 720)
+        else if (400 < heightInDp && heightInDp <= 720)
         {
             adsHeight = 50;
         }

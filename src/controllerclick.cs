@@ -28,7 +28,7 @@ public class controllerclick : MonoBehaviour
     public static bool xetbegen;
     public float radius = 0.3f;
 
-    private bool cantMove = true;
+    private bool canMove = true;
     private int _touchCount;
 
     /// <summary>
@@ -55,7 +55,7 @@ public class controllerclick : MonoBehaviour
         // More than two touches freezes dragging until the count changes again.
         if(_touchCount > 2)
         {
-            cantMove = false;
+            canMove = false;
         }else
         {
             if(_touchCount > 0)
@@ -64,7 +64,7 @@ public class controllerclick : MonoBehaviour
                 // fingers are added or lifted.
                 offset = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position) - transform.position;
 
-                cantMove = true;
+                canMove = true;
             }
         }
     }
@@ -88,7 +88,7 @@ public class controllerclick : MonoBehaviour
             tc = touches.Length;
             
             // A frozen drag ignores input entirely, even from the remaining touches.
-            if(!cantMove)
+            if(!canMove)
             {
                 return;
             }
