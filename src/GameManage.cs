@@ -70,7 +70,7 @@ public class GameManage : MonoBehaviour {
             StartCoroutine(EffectsReborn());
             reborn = false;
             instance.objReborn.SetActive(true);
-            instance.objReborn.transform.position = new Vector3(instance.posPlayer.x, instance.posPlayer.y, instance.posPlayer.z);
+            instance.objReborn.transform.position = instance.posPlayer;
             nhanclcik = false;
         }
 
@@ -221,11 +221,11 @@ public class GameManage : MonoBehaviour {
 		foreach(GameObject go in objs){
 			// Comparing to false uses Unity's object-to-bool conversion, so this only checks that
 			// the component exists.
-			if(go.gameObject.GetComponent<conlan>() != false){
-				go.gameObject.GetComponent<conlan>().enabled = p;
+			if(go.GetComponent<conlan>() != false){
+				go.GetComponent<conlan>().enabled = p;
 			}
-			if(go.gameObject.GetComponent<iTween>() != false){
-				go.gameObject.GetComponent<iTween>().enabled = p;
+			if(go.GetComponent<iTween>() != false){
+				go.GetComponent<iTween>().enabled = p;
 			}
 		}
 		Time.timeScale = 0f;

@@ -103,13 +103,13 @@ public class LaserRaycast : MonoBehaviour
         laserTrail.size = new Vector3(0.1f, 0.3f);
         laserTrail.color = new Color(1, 1, 1, 0);
         laserTrail.gameObject.SetActive(true);
-        laserEnergy.gameObject.SetActive(true);
+        laserEnergy.SetActive(true);
         // Damage only begins after the warning fade finishes. laserLength is reset to full range,
         // then clipped in FixedUpdate.
         laserTrail.DOFade(1, trailWarnDuration).OnComplete(() => {
             laserLength = 10;
-            laserStart.gameObject.SetActive(true);
-            laserEnergy.gameObject.SetActive(false);
+            laserStart.SetActive(true);
+            laserEnergy.SetActive(false);
             isShooting = true;
         });
     }
@@ -175,9 +175,9 @@ public class LaserRaycast : MonoBehaviour
     {
         laserTrail.transform.DOKill(true);
         laserTrail.gameObject.SetActive(false);
-        laserHit.gameObject.SetActive(false);
+        laserHit.SetActive(false);
         isShooting = false;
-        laserStart.gameObject.SetActive(false);
+        laserStart.SetActive(false);
         hitTarget = null;
         StopLoopSound();
     }

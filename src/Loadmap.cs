@@ -106,10 +106,9 @@ public class Loadmap : MonoBehaviour
         }
         sotienvaoshop.Addpoint(tienvang);
         textScore.Addpoint(diem);
-        int a = curren;
         // Writes the key that level.butonclon checks with HasKey; the value itself is not used
         // there.
-        PlayerPrefs.SetInt("LevelUnlock" + curren, a);
+        PlayerPrefs.SetInt("LevelUnlock" + curren, curren);
 
         GameManage.instance.video.SetActive(true);
 

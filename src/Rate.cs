@@ -16,7 +16,7 @@ public class Rate : MonoBehaviour
         // -1.
         if (PlayerPrefs.GetInt("NoRate") == -1)
         {
-            boxRate.gameObject.SetActive(false);
+            boxRate.SetActive(false);
         }
     }
 
@@ -47,14 +47,14 @@ public class Rate : MonoBehaviour
     public void btnNoThanks_Click()
     {
         PlayerPrefs.SetInt("NoRate", -1);
-        boxRate.gameObject.SetActive(false);
+        boxRate.SetActive(false);
     }
 
     public void btnRate_Click()
     {
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.redie");
         PlayerPrefs.SetInt("NoRate", -1);
-        boxRate.gameObject.SetActive(false);
+        boxRate.SetActive(false);
     }
 
     public void btnLater_Click()

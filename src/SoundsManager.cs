@@ -171,8 +171,7 @@ public class SoundsManager : MonoBehaviour
                
             }
 
-            GameObject music1 = Instantiate(lstPrefabMusics[num], transform.position, Quaternion.identity);
-            music = music1;
+            music = Instantiate(lstPrefabMusics[num], transform.position, Quaternion.identity);
         }
         else
         {
@@ -203,7 +202,7 @@ public class SoundsManager : MonoBehaviour
             {
                 if (GO.tag == "Music")
                 {
-                    Destroy(GO.gameObject);
+                    Destroy(GO);
                 }
             }
         

@@ -179,10 +179,8 @@ public class controller : MonoBehaviour
                 Loadmap.curren += 1;
                 if (Loadmap.curren > PlayerPrefs.GetInt("map"))
                     PlayerPrefs.SetInt("map", Loadmap.curren);
-                int curren = Loadmap.curren;
-                int curren_1 = Loadmap.curren - 1;
-                PlayerPrefs.SetInt("LevelUnlock" + PlayerPrefs.GetInt("map"), curren);
-                PlayerPrefs.SetInt("ticklock" + PlayerPrefs.GetInt("map"), curren_1);
+                PlayerPrefs.SetInt("LevelUnlock" + PlayerPrefs.GetInt("map"), Loadmap.curren);
+                PlayerPrefs.SetInt("ticklock" + PlayerPrefs.GetInt("map"), Loadmap.curren - 1);
                 Win.transform.DOPunchScale(new Vector3(1, 1, 1), 0.1f, 2, 0f);
                 SoundsManager.instance.Sounds("Win");
                 // The gift counter stops at 4 and only goes up on wins.

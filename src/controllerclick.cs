@@ -107,7 +107,7 @@ public class controllerclick : MonoBehaviour
                         oldPos = transform.position;
                         // Keeps the point where the object was grabbed, so it moves with the
                         // finger instead of snapping to it.
-                        offset = (Vector2)Camera.main.ScreenToWorldPoint(touch.position) - (Vector2)transform.position;
+                        offset = Camera.main.ScreenToWorldPoint(touch.position) - transform.position;
                     }
                     else if (touch.phase == TouchPhase.Moved && xetbegen)
                     {

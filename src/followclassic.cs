@@ -28,9 +28,7 @@ public class followclassic : MonoBehaviour {
         {
             // Only y is copied from the ball, so x and z keep the camera's own values.
             var _pos = this.transform.position;
-            var _target = ball.position.y;
-
-            _pos.y = _target;
+            _pos.y = ball.position.y;
             transform.position = _pos;
         }
     }

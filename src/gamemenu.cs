@@ -218,19 +218,19 @@ public class gamemenu : MonoBehaviour
 			});
 			if (PlayerPrefs.GetInt("map") <= 12)
 			{
-				lst_UI_Here[0].gameObject.SetActive(true);
+				lst_UI_Here[0].SetActive(true);
 			}
 			else if (PlayerPrefs.GetInt("map") <= 26)
 			{
-				lst_UI_Here[1].gameObject.SetActive(true);
+				lst_UI_Here[1].SetActive(true);
 			}
 			else if (PlayerPrefs.GetInt("map") <= 35)
 			{
-				lst_UI_Here[2].gameObject.SetActive(true);
+				lst_UI_Here[2].SetActive(true);
 			}
 			else if (PlayerPrefs.GetInt("map") <= 40)
 			{
-				lst_UI_Here[3].gameObject.SetActive(true);
+				lst_UI_Here[3].SetActive(true);
 			}
 		}
 	}
@@ -280,8 +280,7 @@ public class gamemenu : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("map", Loadmap.curren);
 				}
-				int curren = Loadmap.curren;
-				PlayerPrefs.SetInt("LevelUnlock" + PlayerPrefs.GetInt("map"), curren);
+				PlayerPrefs.SetInt("LevelUnlock" + PlayerPrefs.GetInt("map"), Loadmap.curren);
 			});
 		});
 		ShowAds.Instance.ShowAd(unityEvent);

@@ -55,8 +55,8 @@ public class test : MonoBehaviour
 
         // Axes are cast separately from the last position; adding radius stops the edge at walls,
         // e.g. a 0.5 move casts 0.8.
-        hitX = Physics2D.Raycast(oldPos, new Vector2(direction.x, 0), Mathf.Abs(pos.x - oldPos.x) + radius, (int)mask);
-        hitY = Physics2D.Raycast(oldPos, new Vector2(0, direction.y), Mathf.Abs(pos.y - oldPos.y) + radius, (int)mask);
+        hitX = Physics2D.Raycast(oldPos, new Vector2(direction.x, 0), Mathf.Abs(pos.x - oldPos.x) + radius, mask);
+        hitY = Physics2D.Raycast(oldPos, new Vector2(0, direction.y), Mathf.Abs(pos.y - oldPos.y) + radius, mask);
 
         if (hitX.collider)
         {
