@@ -123,8 +123,7 @@ public class LaserRaycast : MonoBehaviour
     {
         if (isShooting)
         {
-            // A layer mask of -5 is every layer except bit 2.
-            hit = Physics2D.Raycast(laserTrail.transform.position, direction, laserLength, -5);
+            hit = Physics2D.Raycast(laserTrail.transform.position, direction, laserLength, Physics2D.DefaultRaycastLayers);
             if (hit.collider != null)
             {
                 // A hit on the player destroys it and starts the death effects and reload. The
@@ -153,7 +152,7 @@ public class LaserRaycast : MonoBehaviour
                 if (hitTarget != hit.collider.transform)
                 {
                     laserLength = laserLength * (1 / laserTrail.transform.localScale.x);
-                    laserLength = laserLength + (-0.04f);
+                    laserLength -= 0.04f;
                 }
 
                 hitTarget = hit.collider.transform;

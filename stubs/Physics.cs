@@ -113,6 +113,8 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        /// <summary>Every layer but Ignore Raycast (2).</summary>
+        public const int DefaultRaycastLayers = -5;
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         static IEnumerable<Collider2D> Colliders(int mask) =>
@@ -125,7 +127,7 @@ namespace UnityEngine
         }
 
         /// <summary>The nearest hit; a ray that starts inside a collider hits it at its origin, normal against the ray.</summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -5)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             var best = new RaycastHit2D { distance = float.PositiveInfinity };
             Vector2 dir = direction.normalized;
@@ -139,7 +141,7 @@ namespace UnityEngine
             return best.collider ? best : default;
         }
 
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = -5) =>
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) =>
             Colliders(layerMask).Where(c => (c.Closest(point) - point).magnitude < radius).ToArray();
 
         /// <summary>Sends the enter and exit messages for pairs in which at least one object has a Rigidbody2D.</summary>
