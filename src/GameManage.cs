@@ -19,7 +19,7 @@ public class GameManage : MonoBehaviour {
 	public bool checknhanqua;
 
     public GameObject objReborn, eff_getStar, eff_dead;
-    public static bool reborn, nhanclcik;
+    public static bool reborn, nhanclick;
     public GameObject player;
     public Vector3 posPlayer;
 
@@ -71,7 +71,7 @@ public class GameManage : MonoBehaviour {
             reborn = false;
             instance.objReborn.SetActive(true);
             instance.objReborn.transform.position = instance.posPlayer;
-            nhanclcik = false;
+            nhanclick = false;
         }
 
         SetEffectMove();
@@ -82,20 +82,20 @@ public class GameManage : MonoBehaviour {
     /// <returns>The reborn.</returns>
     IEnumerator EffectsReborn()
     {
-        // The player reappears 1 s after load, and nhanclcik turns true 0.5 s after that, 1.5 s in
+        // The player reappears 1 s after load, and nhanclick turns true 0.5 s after that, 1.5 s in
         // total.
         yield return new WaitForSeconds(1f);
         instance.objReborn.SetActive(false);
         player.transform.localScale = plScale;
         player.GetComponent<controllerclick>().enabled = true;
-        nhanclcik = false;
+        nhanclick = false;
         StartCoroutine(DelayClick());
     }
 
     IEnumerator DelayClick()
     {
         yield return new WaitForSeconds(0.5f);
-        nhanclcik = true;
+        nhanclick = true;
     }
     IEnumerator DelayWin()
     {

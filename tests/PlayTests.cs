@@ -123,9 +123,9 @@ public class PlayTests
         Assert.False(Manage.objReborn.activeSelf);
         Assert.Equal(0.35f, Play.Ball.transform.localScale.x, 3);
         Assert.True(Play.Ball.GetComponent<controllerclick>().enabled);
-        Assert.False(GameManage.nhanclcik);
+        Assert.False(GameManage.nhanclick);
         Host.Run(0.5f);
-        Assert.True(GameManage.nhanclcik);
+        Assert.True(GameManage.nhanclick);
     }
 
     [Fact]
