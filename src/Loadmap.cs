@@ -14,7 +14,7 @@ public class Loadmap : MonoBehaviour
     /// </summary>
     public static int curren;
     public static int nextmaps;
-    Attacks atacks;
+    Attacks attacks;
     public bool checkwin;
     int tienvang = 10;
     int diem;
@@ -47,8 +47,8 @@ public class Loadmap : MonoBehaviour
             Destroy(_map);
         }
         // Level 7 loads "map7". A missing asset returns null, and the next line then throws.
-        atacks = Resources.Load<Attacks>("map" + levels);
-        _map = Instantiate(atacks.Level, atacks.Level.transform.position, Quaternion.identity);
+        attacks = Resources.Load<Attacks>("map" + levels);
+        _map = Instantiate(attacks.Level, attacks.Level.transform.position, Quaternion.identity);
         // Passing false keeps the prefab's local position under this transform instead of its
         // world position.
         _map.transform.SetParent(transform, false);

@@ -45,7 +45,7 @@ public class controller : MonoBehaviour
     private Vector3 wantPos;
     public float rankDistance = 0;
     int layerMask;
-    bool right, left, dow, up;
+    bool right, left, down, up;
     public bool checknextleve;
     public int count;
     public bool click;
@@ -99,7 +99,7 @@ public class controller : MonoBehaviour
         if (_target.gameObject.tag == "tren")
         {
 
-            dow = true;
+            down = true;
             moveX = false;
             moveY = false;
         }
@@ -279,7 +279,7 @@ public class controller : MonoBehaviour
         }
         if (_target.gameObject.tag == "tren")
         {
-            dow = false;
+            down = false;
         }
         if (_target.gameObject.tag == "duoi")
         {
